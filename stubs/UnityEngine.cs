@@ -317,11 +317,11 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>The Facebook stand-in posts nowhere, so nothing reads a form's fields.</summary>
 	public class WWWForm
 	{
-		private readonly Dictionary<string, object> fields = new Dictionary<string, object>();
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { fields[fieldName] = contents; }
-		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { }
+		public void AddField(string fieldName, string value) { }
 	}
 
 	/// <summary>
