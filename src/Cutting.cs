@@ -147,6 +147,7 @@ public class Cutting : MonoBehaviour  {
 		/// </summary>
 		void Potato2(){
 		if (onedone) {
+			iTween.Stop(GameObject.Find("Potato2"));
 			Destroy (GameObject.Find ("Potato2").GetComponent<tk2dButton> ());
 			potato = GameObject.Find ("Potato2");
 			potatonum = 2;

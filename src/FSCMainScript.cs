@@ -14,7 +14,7 @@ public class FSCMainScript : MonoBehaviour
 	private Vector3 screenPoint;
 	private Vector3 offset;
 	/// <summary>
-	/// Returns the cached instance, creating one on first access.
+	/// Returns the scene's script once its Start has run; before that, one made on first access.
 	/// </summary>
 	public static FSCMainScript Instance
 	{
@@ -33,6 +33,7 @@ public class FSCMainScript : MonoBehaviour
 		// Shared through GameManager so disableButtons and enableButtons can hide and show this
 		// group.
 		GameManager.Instance.BtnHome = GameObject.Find("buttons");
+		instance = this;
 	}
 	
 	void Update () 
@@ -55,8 +56,8 @@ public class FSCMainScript : MonoBehaviour
 	private void CallFBInit()
 	{
 		Debug.Log("inside the fb intit");
-		// On completion, OnInitComplete logs in and hides the buttons. LoginCallback shows them
-		// again on both of its branches.
+		// On completion, OnInitComplete logs in and hides the buttons. They are shown again once
+		// the screenshot is read, or by LoginCallback when the login fails.
 		FB.Init (OnInitComplete, OnHideUnity, null);
 		AdsHandler.Instance.LogEventGoogleAnalytic("FacebookSharingPressed");
 	}
@@ -87,7 +88,6 @@ public class FSCMainScript : MonoBehaviour
 			Debug.Log ("LoginCallback****** Called1234****");
 			AdsHandler.Instance.loadAndroidNative();
 			AdsHandler.Instance.obj.Call("showWaitDialog");
-			enableButtons ();
 
 		}
 		else
@@ -109,8 +109,10 @@ public class FSCMainScript : MonoBehaviour
 		// with no alpha channel.
 		Texture2D tex = new Texture2D(width, height, TextureFormat.RGB24, false);
 		tex.ReadPixels( new Rect(0, 0, width, height), 0, 0);
+		enableButtons ();
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		WWWForm wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
 		wwwForm.AddField("message", "Enjoy yummy and delicious potato chips with this exciting French Fries Maker game. Download for free now and enjoy!\nhttps://play.google.com/store/apps/details?id=com.zalvozo.fries.maker");

@@ -24,8 +24,8 @@ namespace UnityEngine
 				GameObject.scene.Remove(gameObject);
 				gameObject.components.Clear();
 			}
-			else
-				((Component)obj).gameObject.components.Remove((Component)obj);
+			else if (obj is Component component)
+				component.gameObject.components.Remove(component);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
