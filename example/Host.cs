@@ -1,4 +1,4 @@
-// The start: a console that does the host's part for the game's three scenes. It builds each level
+// A console that does the host's part for the game's three scenes. It builds each level
 // as named objects with blank art, plays an Android phone that answers the game's Java-side calls,
 // and turns typed commands into taps, frames and key presses.
 using System;

@@ -4,12 +4,12 @@ using Facebook;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, played through the example's scenes, then the error paths.
-// The scene, GameManager and the phone's recorded calls are shared, so all tests stay in this one
-// class, which xunit runs one test at a time.
-public class JobTests
+// One test for each thing the three scenes do, played through the example's host, then the error
+// paths. The scene, GameManager and the phone's recorded calls are shared, so all tests stay in
+// this one class, which xunit runs one test at a time.
+public class SceneTests
 {
-	public JobTests()
+	public SceneTests()
 	{
 		Host.Run("shape 0");
 		Host.Run("login yes");
